@@ -1,0 +1,57 @@
+using UnityEngine;
+
+public class OknoScript : MonoBehaviour
+{
+    public float speed;
+    public int i;
+    public Vector3 StartPos;
+    public Vector3 DestPos;
+    public bool Moving;
+    public float step;
+    private GameObject GameController;
+
+    private void Start()
+    {
+        GameController = GameObject.Find("GameController");
+    }
+
+    public void StartMove()
+    {
+        StartPos = transform.position;
+        DestPos = new Vector3(StartPos.x + 4.008f, StartPos.y, StartPos.z);
+        Moving = true;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (Moving)
+        {
+            if (transform.position.x != DestPos.x)
+            {
+                step += Time.deltaTime * speed;
+                transform.position = Vector3.MoveTowards(StartPos, new Vector3(StartPos.x + 4.008f, transform.position.y, StartPos.z), step);
+            }
+            else
+            {
+                Moving = false;
+                step = 0.0f;
+                
+                if (transform.position.x >= 9f)
+                {
+                    if (i >= 10)
+                    {
+                        gameObject.SetActive(false);
+                    }
+                    else
+                    {
+                        transform.localPosition = new Vector3(-11.016f, transform.position.y, 0);
+                    }
+                }
+
+                i++;
+            }
+        }
+
+    }
+}
