@@ -12,8 +12,8 @@ public class ComeBack : MonoBehaviour
 
     void OnEnable()
     {
-        // The lift starts below the screen and brings the player up with it.
-        transform.localPosition = new Vector3(0, -10, -1);
+        // Below the screen, yet above y -9 where PlayerScript takes the player riding it for fallen.
+        transform.localPosition = new Vector3(0, -8.5f, -1);
         GetComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Static;
     }
 

@@ -14,20 +14,20 @@ public class EndCutscene : MonoBehaviour
     public bool LadyReady=false;
     public int Scene=0;
     private void OnEnable() {
-        // Random.value is below 1 except at exactly 1.0, so this cast gives 0 nearly always.
-        Scene = (int) Random.value;
+        // One of the three endings, children 0 to 2.
+        Scene = Random.Range(0, 3);
         PlayerPrefs.SetString("Ending" + Scene, "Watched");
         PlayerPrefs.Save();
 
         GameControllerScript gameScript = GetComponentInParent<GameControllerScript>();
-        // The sticker is unlocked only when isStickerUnlocked returns true for it.
-        if (gameScript.isStickerUnlocked("S01E06"))
+        // The sticker is unlocked unless it already is.
+        if (!gameScript.isStickerUnlocked("S01E06"))
         {
             gameScript.unlockSticker("S01E06");
         }
 
         // S01E07 also needs Ending1 and Ending2 both recorded as watched.
-        if (gameScript.isStickerUnlocked("S01E07") &&  PlayerPrefs.GetString("Ending1") == "Watched" && PlayerPrefs.GetString("Ending2") == "Watched")
+        if (!gameScript.isStickerUnlocked("S01E07") &&  PlayerPrefs.GetString("Ending1") == "Watched" && PlayerPrefs.GetString("Ending2") == "Watched")
         {
             gameScript.unlockSticker("S01E07");
         }

@@ -41,7 +41,7 @@ static class Program
         }
     }
 
-    static void Run(string[] w)
+    internal static void Run(params string[] w)
     {
         switch (w[0])
         {
@@ -109,7 +109,7 @@ static class Program
     }
 
     /// <summary>A name, then child indexes or names: "GameController/4/0".</summary>
-    static GameObject Find(string path)
+    internal static GameObject Find(string path)
     {
         string[] parts = path.Split('/');
         GameObject g = Host.Find(parts[0]) ?? throw new Exception("no object " + parts[0]);
