@@ -115,7 +115,6 @@ public class Scene
             var broken = lift.AddComponent<BrokenElevator>();
             broken.YellowSpark = new Color(1, 1, 0, 1);
             broken.BlueSpark = new Color(0, 0, 1, 1);
-            broken.enabled = false;
             lift.AddComponent<ElevatorScript>();
             lift.AddComponent<StuckElevator>().enabled = false;
             lift.AddComponent<ComeBack>().enabled = false;

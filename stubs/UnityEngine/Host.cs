@@ -1,5 +1,5 @@
 // Plain stand-in for Unity's player loop, for the host program that builds the scene in code:
-// scene start, one frame per call (physics, Start, Update, coroutines, Invoke, OnGUI, deferred
+// scene start, one frame per call (Start, physics, Update, coroutines, Invoke, OnGUI, deferred
 // Destroy), Instantiate's copy, and the host's input.
 using System;
 using System.Collections;
@@ -78,13 +78,13 @@ namespace UnityEngine
             frame++;
             Time.deltaTime = seconds * Time.timeScale;
             now += Time.deltaTime;
-            Physics(Time.deltaTime);
             List<MonoBehaviour> live = Scripts();
             foreach (MonoBehaviour b in live.Where(b => !b.started && Runs(b)))
             {
                 b.started = true;
                 Send(b, "Start");
             }
+            Physics(Time.deltaTime);
             foreach (MonoBehaviour b in live.Where(b => b.started && Runs(b)))
                 Send(b, "Update");
             foreach (Coroutine c in routines.ToList())
