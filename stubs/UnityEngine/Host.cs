@@ -75,6 +75,8 @@ namespace UnityEngine
         /// <summary>Runs one frame of the given length in seconds, scaled by Time.timeScale.</summary>
         public static void Frame(float seconds)
         {
+            // What the host's calls destroyed between frames goes first, as at the end of the frame they came in.
+            Flush();
             frame++;
             Time.deltaTime = seconds * Time.timeScale;
             now += Time.deltaTime;
