@@ -140,7 +140,7 @@ public class Scene
         end.Player = player;
 
         // The camera, the intro stage and the scenery.
-        GameObject cam = Make("Main Camera", null, 0, 0, -10);
+        GameObject cam = Make("Camera", null, 0, 0, -10);
         cam.tag = "MainCamera";
         cam.AddComponent<Camera>().orthographicSize = 5.95f;
         cam.AddComponent<Animator>();

@@ -214,7 +214,7 @@ public class RunTests : Playing
         Assert.False(boss);
         Assert.False(Game.BossFight);
         Assert.Equal(2, Game.level);
-        Assert.Equal("FadeOut", Get<Animator>("Main Camera").state);
+        Assert.Equal("FadeOut", Get<Animator>("Camera").state);
     }
 
     [Fact]
