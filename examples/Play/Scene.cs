@@ -25,9 +25,9 @@ public class Scene
         return g;
     }
 
-    static T Text<T>(string name, Transform parent, string text = "", bool active = true) where T : Text
+    static Text Label(string name, Transform parent, string text = "", bool active = true)
     {
-        var t = Make(name, parent, active: active, ui: true).AddComponent<T>();
+        var t = Make(name, parent, active: active, ui: true).AddComponent<Text>();
         t.text = text;
         return t;
     }
@@ -39,9 +39,9 @@ public class Scene
         return r;
     }
 
-    static T Box<T>(GameObject g, float w, float h, bool trigger = true) where T : BoxCollider2D
+    static BoxCollider2D Box(GameObject g, float w, float h, bool trigger = true)
     {
-        var b = g.AddComponent<T>();
+        var b = g.AddComponent<BoxCollider2D>();
         b.size = new Vector2(w, h);
         b.isTrigger = trigger;
         return b;
@@ -87,9 +87,9 @@ public class Scene
         GameObject player = scene.Player = Make("Player", null, 1, 0, -3, false);
         Sprite(player, "player");
         player.AddComponent<Rigidbody2D>().isKinematic = true;
-        Box<BoxCollider2D>(player, 0.6f, 1.2f, false);
+        Box(player, 0.6f, 1.2f, false);
         player.AddComponent<CircleCollider2D>().radius = 0.4f;
-        BoxCollider2D hitbox = Box<BoxCollider2D>(player, 1.5f, 1.2f, false);
+        BoxCollider2D hitbox = Box(player, 1.5f, 1.2f, false);
         hitbox.offset = new Vector2(-0.75f, 0);
         hitbox.enabled = false;
         var playerScript = game.Player = player.AddComponent<PlayerScript>();
@@ -119,7 +119,7 @@ public class Scene
             lift.AddComponent<StuckElevator>().enabled = false;
             lift.AddComponent<ComeBack>().enabled = false;
             lift.AddComponent<Rigidbody2D>().bodyType = RigidbodyType2D.Static;
-            Box<BoxCollider2D>(lift, 1, 2.4f);
+            Box(lift, 1, 2.4f);
             GameObject cabin = Make("cabin", lift.transform);
             Sprite(cabin, "cabin");
             cabin.AddComponent<Animation>().clip = new AnimationClip("shake", 2);
@@ -222,7 +222,7 @@ public class Scene
         // The traps, the minions and the prefabs the game instantiates.
         GameObject part = Prefab("ScianaPart");
         Sprite(part, "wallPart");
-        Box<BoxCollider2D>(part, 0.8f, 2);
+        Box(part, 0.8f, 2);
         part.AddComponent<ScianaScript>();
         GameObject wall = Make("Wall", null, -1, 3, -2, false);
         wall.AddComponent<Wall>().ScianaPart = part;
@@ -244,7 +244,7 @@ public class Scene
         game.Traps = new[] { wall, obstacles, windows };
         GameObject minion = Prefab("Minion", -4, 0, -3);
         Sprite(minion, "minion");
-        Box<BoxCollider2D>(minion, 0.6f, 0.6f);
+        Box(minion, 0.6f, 0.6f);
         minion.AddComponent<Minion>();
         GameObject minions = Make("MinionGenerator", null, 0, 0, 0, false);
         var generator = minions.AddComponent<MinionGenerator>();
@@ -256,7 +256,7 @@ public class Scene
         Sprite(boss, "boss");
         boss.AddComponent<Animation>().clip = new AnimationClip("blink", 0.2f);
         boss.AddComponent<ParticleSystem>();
-        Box<BoxCollider2D>(boss, 12, 4);
+        Box(boss, 12, 4);
         var bossScript = boss.AddComponent<BossScript>();
         bossScript.Stages = Sprites("bossStage", 3);
         bossScript.MaxHeight = 2;
@@ -265,7 +265,7 @@ public class Scene
         bossScript.MieczGood = C("swordGood");
         GameObject start = Make("start (1)", boss.transform, 0, -3.74f);
         Sprite(start, "bossHead");
-        Box<BoxCollider2D>(start, 0.8f, 0.8f, false);
+        Box(start, 0.8f, 0.8f, false);
         Make("crown", boss.transform, 0, 1, active: false);
 
         foreach (string name in new[] { "Coin", "extraGift" })
@@ -273,7 +273,7 @@ public class Scene
             GameObject gift = Prefab(name, 0, 30);
             gift.tag = "Gift";
             Sprite(gift, name);
-            Box<BoxCollider2D>(gift, 0.5f, 0.5f);
+            Box(gift, 0.5f, 0.5f);
             gift.AddComponent<Gift>();
             if (name == "Coin")
                 game.Coin = gift;
@@ -284,10 +284,10 @@ public class Scene
         GameObject falling = game.WindaFromAbove = Prefab("WindaFromAbove", -1, 9, -1);
         Sprite(falling, "cabin");
         falling.AddComponent<Rigidbody2D>();
-        Box<BoxCollider2D>(falling, 1, 2.4f);
+        Box(falling, 1, 2.4f);
         GameObject shirt = game.TShirt = Prefab("outfit");
         Sprite(shirt, "tshirt");
-        Box<BoxCollider2D>(shirt, 0.5f, 0.5f);
+        Box(shirt, 0.5f, 0.5f);
         shirt.AddComponent<OutfitScript>();
         GameObject wonPrefab = game.GameWonPrefab = Prefab("GameWon");
         wonPrefab.SetActive(false);
@@ -324,7 +324,7 @@ public class Scene
     {
         GameObject lady = Prefab("LadyF");
         Sprite(lady, "ladyFalling");
-        Box<BoxCollider2D>(lady, 0.6f, 1, false);
+        Box(lady, 0.6f, 1, false);
         lady.AddComponent<LadyActress>();
         return lady;
     }
@@ -346,14 +346,14 @@ public class Scene
         intro.kurwa = canvas;
 
         GameObject inGame = Make("InGame", canvas, ui: true);
-        Text<Text>("ScoreGameplay", inGame.transform, "0");
-        Text<Text>("Timer", inGame.transform, "120").gameObject.AddComponent<ClockScript>();
+        Label("ScoreGameplay", inGame.transform, "0");
+        Label("Timer", inGame.transform, "120").gameObject.AddComponent<ClockScript>();
 
         GameObject menu = Make("Menu", canvas, ui: true);
         foreach (string name in new[] { "Play", "ShopButton", "StickersButton", "LastScore", "BestScore" })
             Make(name, menu.transform, ui: true);
-        Text<Text>("Value", Make("Frame", menu.transform.GetChild(3), ui: true).transform, "0");
-        Text<Text>("Value", Make("Frame", menu.transform.GetChild(4), ui: true).transform, "0");
+        Label("Value", Make("Frame", menu.transform.GetChild(3), ui: true).transform, "0");
+        Label("Value", Make("Frame", menu.transform.GetChild(4), ui: true).transform, "0");
 
         Make("Rate", canvas, ui: true);
         Make("Lifes", canvas, ui: true);
@@ -361,8 +361,8 @@ public class Scene
         GameObject shop = Make("Shop", canvas, ui: true);
         var shopController = shop.AddComponent<ShopController>();
         shopController.Player = animator;
-        shopController.infoName = Text<Text>("Name", shop.transform);
-        shopController.infoPrize = Text<Text>("Prize", shop.transform);
+        shopController.infoName = Label("Name", shop.transform);
+        shopController.infoPrize = Label("Prize", shop.transform);
         shopController.BuyButton = Make("Buy", shop.transform, ui: true);
         shopController.SelectButton = Make("Select", shop.transform, ui: true);
         shopController.NextButton = Make("Next", shop.transform, ui: true);
@@ -378,7 +378,7 @@ public class Scene
 
         Make("Stickers", canvas, ui: true);
         GameObject everyMenu = Make("EveryMenu", canvas, ui: true);
-        Text<Text>("Credits", everyMenu.transform, "0").gameObject.AddComponent<CreditsManager>();
+        Label("Credits", everyMenu.transform, "0").gameObject.AddComponent<CreditsManager>();
 
         GameObject tutorial = Make("Tutorial", canvas, ui: true);
         for (int i = 0; i < 8; i++)
@@ -393,8 +393,8 @@ public class Scene
         var store = iapShop.AddComponent<IAPShopController>();
         int[] credits = { 500, 2000, 10000, 50000 }, prices = { 3, 9, 35, 150 };
         store.items = credits.Select((c, i) => new IAPShopController.Item { id = "credits" + c, credits = c, price = prices[i] }).ToArray();
-        store.infoCredits = Text<Text>("Credits", iapShop.transform);
-        store.infoPrice = Text<Text>("Price", iapShop.transform);
+        store.infoCredits = Label("Credits", iapShop.transform);
+        store.infoPrice = Label("Price", iapShop.transform);
         store.NextButton = Make("Next", iapShop.transform, ui: true);
         store.PreviousButton = Make("Previous", iapShop.transform, ui: true);
         store.IAPcontroller = iap;
@@ -405,12 +405,12 @@ public class Scene
             Make("Pack" + c, packs.transform, ui: true).AddComponent<Image>();
 
         GameObject popup = game.newSticker = Make("NewSticker", canvas, active: false, ui: true);
-        Text<Text>("Title", popup.transform, "New sticker!");
+        Label("Title", popup.transform, "New sticker!");
         GameObject picture = Make("Sticker", popup.transform, ui: true);
         picture.AddComponent<Image>();
         picture.AddComponent<newSticker>().Stickers = Sprites("S01E0", 9);
-        game.welcomePopUp = Text<Text>("WelcomePopUp", canvas, "Welcome! +100", false).gameObject;
-        game.dailyPopUp = Text<Text>("DailyPopUp", canvas, "Daily bonus +30", false).gameObject;
-        game.addCredits = Text<Text>("AddCreditsPopUp", canvas, "Get credits", false).gameObject;
+        game.welcomePopUp = Label("WelcomePopUp", canvas, "Welcome! +100", false).gameObject;
+        game.dailyPopUp = Label("DailyPopUp", canvas, "Daily bonus +30", false).gameObject;
+        game.addCredits = Label("AddCreditsPopUp", canvas, "Get credits", false).gameObject;
     }
 }
