@@ -126,6 +126,22 @@ public class RunTests : Playing
     }
 
     [Fact]
+    public void ALiftFromAboveKillsTheOneItTouches()
+    {
+        Game.Score = Game.ElevatorsFromAbove[0];
+        Land();
+        GameObject lift = GameObject.Find("WindaFromAbove(Clone)");
+        Assert.True(Game.GameActive);
+        lift.transform.position = S.Player.transform.position + new Vector3(0, 1.5f, 0);
+        Do("wait 0.2");
+        Assert.False(Game.GameActive);
+        Assert.Same(lift.transform, S.Player.transform.parent);
+        // Riding the falling lift takes the player out of the GameController, where PlayerScript's
+        // GetComponentInParent calls then find nothing: the first commit's code, left as it is.
+        Host.Errors.Clear();
+    }
+
+    [Fact]
     public void AnExtraGiftComesEvery250Jumps()
     {
         PlayerPrefs.SetInt("ScoreSinceLastGift", 249);

@@ -25,13 +25,13 @@ public class SceneryTests : Playing
     public void TheSceneryMovesBlinksFadesAndZooms()
     {
         Transform car = Find("Street/0").transform, layer = Find("BG1/2").transform, light = Find("Lights/0").transform;
-        float carX = car.position.x, layerX = layer.position.x;
+        float carX = car.position.x, layerX = layer.position.x, truckX = Find("ForegroundCar").transform.position.x;
         bool lit = light.gameObject.activeSelf;
         StartRun();
         Land();
         Assert.Equal(layerX + 0.06f, layer.position.x, 3);
         Assert.NotEqual(carX, car.position.x);
-        Assert.True(Find("ForegroundCar").GetComponent<AudioSource>().isPlaying || Find("ForegroundCar").transform.position.x != -7);
+        Assert.NotEqual(truckX, Find("ForegroundCar").transform.position.x);
         Do("wait 0.5");
         Assert.NotEqual(lit, light.gameObject.activeSelf);
 
