@@ -131,13 +131,8 @@ public class Scene
             Make("rope", track.transform).AddComponent<SpriteRenderer>();
         }
 
-        // The end scene, the controller's last child: three endings, each staged and animated.
-        GameObject won = Make("GameWon", gc.transform, active: false);
-        won.tag = "GameWon";
-        var end = won.AddComponent<EndCutscene>();
-        for (int i = 0; i < 3; i++)
-            Make("Ending" + i, won.transform, active: false).AddComponent<Animation>().clip = new AnimationClip("ending" + i, 4);
-        end.Player = player;
+        // The end scene, the controller's last child.
+        EndCutscene end = EndScene(Make("GameWon", gc.transform), player);
 
         // The camera, the intro stage and the scenery.
         GameObject cam = Make("Camera", null, 0, 0, -10);
@@ -289,18 +284,13 @@ public class Scene
         Sprite(shirt, "tshirt");
         Box(shirt, 0.5f, 0.5f);
         shirt.AddComponent<OutfitScript>();
-        GameObject wonPrefab = game.GameWonPrefab = Prefab("GameWon");
-        wonPrefab.SetActive(false);
-        wonPrefab.tag = "GameWon";
-        wonPrefab.AddComponent<EndCutscene>().Player = player;
-        for (int i = 0; i < 3; i++)
-            Make("Ending" + i, wonPrefab.transform, active: false).AddComponent<Animation>().clip = new AnimationClip("ending" + i, 4);
+        EndCutscene endPrefab = EndScene(game.GameWonPrefab = Prefab("GameWon"), player);
         GameObject bossF = Prefab("BossF"), ladyF = LadyF();
         Sprite(bossF, "bossFalling");
         GameObject playerActor = Actor<PlayerActor>("PlayerActor", 4), ladyActress = Actor<LadyActress>("LadyActress", 1);
         GameObject remains = Actor<RobotActor>("RobotRemains", 3);
         remains.AddComponent<DieIfSmall>();
-        foreach (EndCutscene e in new[] { end, wonPrefab.GetComponent<EndCutscene>() })
+        foreach (EndCutscene e in new[] { end, endPrefab })
         {
             e.BossF = bossF;
             e.LadyF = ladyF;
@@ -318,6 +308,18 @@ public class Scene
 
         BuildUI(scene, ads, iap, animator, introScript, backgrounds.transform);
         return scene;
+    }
+
+    /// <summary>An end scene, off until the last boss is beaten: three endings, each staged and animated.</summary>
+    static EndCutscene EndScene(GameObject won, GameObject player)
+    {
+        won.SetActive(false);
+        won.tag = "GameWon";
+        for (int i = 0; i < 3; i++)
+            Make("Ending" + i, won.transform, active: false).AddComponent<Animation>().clip = new AnimationClip("ending" + i, 4);
+        var end = won.AddComponent<EndCutscene>();
+        end.Player = player;
+        return end;
     }
 
     static GameObject LadyF()

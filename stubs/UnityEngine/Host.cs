@@ -140,7 +140,7 @@ namespace UnityEngine
                 else
                 {
                     Send(b, "OnDisable");
-                    routines.ForEach(c => c.done |= c.owner == b);
+                    b.StopAllCoroutines();
                 }
             }
             foreach (Transform child in go.transform.children.ToList())
