@@ -264,7 +264,8 @@ public class GameControllerScript : MonoBehaviour {
 		}
 
 		if (ElevatorsFromAbove.Contains (Score-WinnerCount*150)) {
-			Instantiate (WindaFromAbove);
+			GameObject a = Instantiate (WindaFromAbove);
+			a.transform.SetParent (transform.GetChild (0));
 		}
 
 		if (Gifts.Contains (Score-WinnerCount*150)) {
@@ -414,6 +415,7 @@ public class GameControllerScript : MonoBehaviour {
 			Destroy (GameObject.Find("GameWon").gameObject);
 
 			GameObject a = Instantiate (GameWonPrefab);
+			a.name = GameWonPrefab.name;
 			a.transform.SetParent (transform);
 		}
 		if (GameObject.FindGameObjectsWithTag ("Gift").Length > 0) {

@@ -138,9 +138,14 @@ static class Program
         throw new Exception("no script of " + g.name + " has " + method);
     }
 
-    /// <summary>What the inspector does: a public field or property of one of the object's components.</summary>
+    /// <summary>What the inspector does: the object's active box, or a public field or property of one of its components.</summary>
     static void Set(GameObject g, string name, string value)
     {
+        if (name == "active")
+        {
+            g.SetActive(bool.Parse(value));
+            return;
+        }
         foreach (Component c in g.GetComponents<Component>())
         {
             MemberInfo m = c.GetType().GetMember(name).FirstOrDefault(x => x is FieldInfo || x is PropertyInfo p && p.CanWrite);

@@ -95,6 +95,7 @@ public class Scene
         var playerScript = game.Player = player.AddComponent<PlayerScript>();
         playerScript.gameController = gc;
         playerScript.Atak = S("attack");
+        Sprite(playerScript.Popiol = Prefab("popiół"), "ash");
         var animator = player.AddComponent<PlayerAnimator>();
         animator.Opiekanie = S("burning");
         animator.Poses = new[] { "Worker", "Ninja", "Knight" }.Select((n, i) => new PlayerAnimator.Pose
@@ -276,7 +277,7 @@ public class Scene
                 game.extraGift = gift;
         }
         Sprite(game.PegReminder = Prefab("PegReminder", 0, 3, -4), "peg");
-        GameObject falling = game.WindaFromAbove = Prefab("WindaFromAbove", -1, 9, -1);
+        GameObject falling = game.WindaFromAbove = Prefab("WindaFromAbove", -3, 9, -1);
         Sprite(falling, "cabin");
         falling.AddComponent<Rigidbody2D>();
         Box(falling, 1, 2.4f);
@@ -310,11 +311,16 @@ public class Scene
         return scene;
     }
 
-    /// <summary>An end scene, off until the last boss is beaten: three endings, each staged and animated.</summary>
+    /// <summary>An end scene, off until the last boss is beaten: the boss falls, its remains come at the
+    /// clip's event; then three endings, each staged and animated.</summary>
     static EndCutscene EndScene(GameObject won, GameObject player)
     {
         won.SetActive(false);
         won.tag = "GameWon";
+        var fall = won.AddComponent<Animation>();
+        fall.playAutomatically = true;
+        fall.clip = new AnimationClip("bossFalling", 2);
+        fall.clip.AddEvent(new AnimationEvent { time = 1.9f, functionName = "ShowRobotRemains" });
         for (int i = 0; i < 3; i++)
             Make("Ending" + i, won.transform, active: false).AddComponent<Animation>().clip = new AnimationClip("ending" + i, 4);
         var end = won.AddComponent<EndCutscene>();

@@ -1,7 +1,9 @@
 // Plain stand-in for Unity's built-in components: plain holders for what is drawn or heard
 // (sprites, animations, particles, text, sound, GUI), and 2D bodies and box colliders, which
-// Host.Frame moves and overlaps.
+// Host.Frame moves and overlaps; it also calls the animations' events.
 using System;
+using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -28,15 +30,25 @@ namespace UnityEngine
         }
     }
 
+    /// <summary>A function the clip calls by name on its object's scripts when its time passes.</summary>
+    public class AnimationEvent
+    {
+        public float time;
+        public string functionName;
+    }
+
     public class AnimationClip : Object
     {
         public float length;
+        internal readonly List<AnimationEvent> events = new List<AnimationEvent>();
 
         public AnimationClip(string name, float length)
         {
             this.name = name;
             this.length = length;
         }
+
+        public void AddEvent(AnimationEvent evt) => events.Add(evt);
     }
 
     public class SpriteRenderer : Component
@@ -46,14 +58,35 @@ namespace UnityEngine
         public bool flipX;
     }
 
+    /// <summary>Plays its clip for the clip's length; with playAutomatically, whenever it turns on.</summary>
     public class Animation : Behaviour
     {
         public AnimationClip clip;
-        double end = -1;
+        public bool playAutomatically;
+        double start, end = -1, sampled;
 
         public bool isPlaying => Host.now < end;
-        public void Play() => end = Host.now + (clip ? clip.length : 0);
+
+        public void Play()
+        {
+            start = Host.now;
+            sampled = -1;
+            end = Host.now + (clip ? clip.length : 0);
+        }
+
         public void Stop() => end = -1;
+
+        /// <summary>Calls the events whose time the clip has passed since the last frame, as Invoke does.</summary>
+        internal void Sample()
+        {
+            if (!clip || end < 0 || sampled >= clip.length)
+                return;
+            double time = Math.Min(Host.now - start, clip.length);
+            foreach (AnimationEvent e in clip.events.Where(e => e.time > sampled && e.time <= time).ToList())
+                foreach (MonoBehaviour b in go.GetComponents<MonoBehaviour>())
+                    Host.Send(b, e.functionName);
+            sampled = time;
+        }
     }
 
     public class Animator : Behaviour

@@ -1,6 +1,6 @@
 // Plain stand-in for Unity's player loop, for the host program that builds the scene in code:
-// scene start, one frame per call (Start, physics, Update, coroutines, Invoke, OnGUI, deferred
-// Destroy), Instantiate's copy, and the host's input.
+// scene start, one frame per call (Start, physics, Update, coroutines, Invoke, animation events,
+// OnGUI, deferred Destroy), Instantiate's copy, and the host's input.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -100,6 +100,8 @@ namespace UnityEngine
                     Send(c.target, c.method);
             }
             calls.RemoveAll(c => c.done);
+            foreach (Animation a in Live().SelectMany(g => g.GetComponents<Animation>()).Where(a => a.isEnabled).ToList())
+                a.Sample();
             foreach (MonoBehaviour b in Scripts())
                 Send(b, "OnGUI");
             Flush();
@@ -133,6 +135,9 @@ namespace UnityEngine
         {
             if (!root && !go.active)
                 return;
+            if (on)
+                foreach (Animation a in go.GetComponents<Animation>().Where(a => a.playAutomatically && a.isEnabled))
+                    a.Play();
             foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>().Where(b => b.isEnabled).ToList())
             {
                 if (on)

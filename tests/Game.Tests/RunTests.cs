@@ -108,6 +108,7 @@ public class RunTests : Playing
     [Fact]
     public void ScoreEventsShiftWithLevelAndWins()
     {
+        Game.ElevatorsFromAbove.Clear();
         Game.level = 2;
         Game.WinnerCount = 1;
         Game.Score = 210;
@@ -130,15 +131,17 @@ public class RunTests : Playing
     {
         Game.Score = Game.ElevatorsFromAbove[0];
         Land();
-        GameObject lift = GameObject.Find("WindaFromAbove(Clone)");
+        Do("wait 2");
+        Land();
         Assert.True(Game.GameActive);
-        lift.transform.position = S.Player.transform.position + new Vector3(0, 1.5f, 0);
-        Do("wait 0.2");
+
+        Game.Score = Game.ElevatorsFromAbove[1];
+        Land(2);
         Assert.False(Game.GameActive);
-        Assert.Same(lift.transform, S.Player.transform.parent);
-        // Riding the falling lift takes the player out of the GameController, where PlayerScript's
-        // GetComponentInParent calls then find nothing: the first commit's code, left as it is.
-        Host.Errors.Clear();
+        Assert.Equal("WindaFromAbove(Clone)", S.Player.transform.parent.name);
+        Assert.Same(Game, S.Player.GetComponentInParent<GameControllerScript>());
+        Do("wait 1");
+        Assert.True(Active("Summary"));
     }
 
     [Fact]

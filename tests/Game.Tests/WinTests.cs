@@ -49,7 +49,7 @@ public class WinTests : Playing
     EndCutscene BeatLastBoss()
     {
         Game.BossFightsLeft = 1;
-        Game.Score = 48;
+        Game.Score = 48 + Game.WinnerCount * 150;
         Land(3);
         var boss = GameObject.Find("Boss(Clone)").GetComponent<BossScript>();
         boss.HP = 1;
@@ -70,9 +70,8 @@ public class WinTests : Playing
         Assert.False(Sticker("S01E07"));
 
         Get<ElevatorScript>("GameController/4/0").Speed = -4;
-        Do("wait 5", "click GameController/GameWon ShowRobotRemains");
-        Assert.True(end.PlayerReady && end.LadyReady && end.BossReady);
-        Do("wait 0.1");
+        Do("wait 5");
+        Assert.True(end.LadyReady && end.BossReady);
         Assert.True(Find("GameController/GameWon").transform.GetChild(end.Scene).GetComponent<Animation>().isPlaying);
         Do("wait 4");
         Assert.Equal(1, Game.WinnerCount);
@@ -84,6 +83,15 @@ public class WinTests : Playing
         Game.Score = 160;
         Land();
         Assert.True(Game.Traps[0].activeSelf);
+
+        // A second win in the same launch, then a third run.
+        BeatLastBoss();
+        Get<ElevatorScript>("GameController/4/0").Speed = -4;
+        Do("wait 9");
+        Assert.Equal(2, Game.WinnerCount);
+        StartRun();
+        Assert.True(Game.GameActive);
+        Assert.Equal(201, Game.Score);
     }
 
     [Fact]
