@@ -49,8 +49,8 @@ public class BackgroundCars : MonoBehaviour {
 	void Update ()
     {
         transform.Translate(Direction * speed * Time.deltaTime, 0, 0);
-        // max is 5 to 7, so cars spawning at -10 to -4 move in toward the limit.
-        if (transform.position.x > max || transform.position.x < -max)
+        // max is 5 to 7, so cars spawning at -10 to -5 move in toward the limit on the side they drive to.
+        if (Direction * transform.position.x > max)
         {
             OnEnable();
         }

@@ -43,6 +43,8 @@ public class ChangeBGColor : MonoBehaviour
 
 
         StartColor[0] = GetComponent<SpriteRenderer>().color;
+        StartColor[1] = transform.GetChild(0).GetComponent<SpriteRenderer>().color;
+        StartColor[2] = transform.GetChild(0).GetChild(0).GetComponent<SpriteRenderer>().color;
         // If the pick equals the current color it picks again; only the first layer's color is
         // compared.
         if (StartColor[0] == DestPos[0])
@@ -64,8 +66,6 @@ public class ChangeBGColor : MonoBehaviour
             {
                 // With speed 5 a fade lasts about 0.2 seconds.
                 step += Time.deltaTime * speed;
-                // StartColor entries 1 and 2 are never refreshed from the children here, so those
-                // layers fade from the inspector values.
                 GetComponent<SpriteRenderer>().color = Color.Lerp(StartColor[0], DestPos[0], step);
                 transform.GetChild(0).GetComponent<SpriteRenderer>().color = Color.Lerp(StartColor[1], DestPos[1], step);
                 transform.GetChild(0).GetChild(0).GetComponent<SpriteRenderer>().color = Color.Lerp(StartColor[2], DestPos[2], step);

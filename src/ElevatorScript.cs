@@ -18,7 +18,7 @@ public class ElevatorScript : MonoBehaviour {
 		// neighbours.
 		if(this.transform.parent.GetSiblingIndex() % 2 == 1)
 		{
-			movement= - movement;
+			Speed = - Speed;
 		}
 		// The lift under the fifth parent (index 4) is parked at the origin and stops moving for
 		// good.

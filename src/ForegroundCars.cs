@@ -19,6 +19,7 @@ public class ForegroundCars : MonoBehaviour
         GetComponent<SpriteRenderer>().sprite = Cars[ (int) Random.Range(0,1.5f)];
         transform.position = new Vector3(-7,Random.Range(MinMax.x,MinMax.y),-7);
         transform.localScale = new Vector3(1,1,1);
+        Direction = 1;
 
         // Half the cars start from the right side and are flipped to face left.
         if(Random.value > 0.5f)

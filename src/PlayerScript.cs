@@ -27,7 +27,7 @@ public class PlayerScript : MonoBehaviour
         GetComponent<Rigidbody2D>().isKinematic = true;
         transform.SetParent(GameObject.Find("GameController").transform.GetChild(4).GetChild(0));
         transform.localPosition = new Vector3(0, 0, -3);
-        transform.rotation = new Quaternion(0, 0, 0, 0);
+        transform.rotation = Quaternion.identity;
         GetComponent<SpriteRenderer>().color = new Color(1, 1, 1, 1);
 
         if (GameObject.Find("popiół(Clone)"))
@@ -156,7 +156,7 @@ public class PlayerScript : MonoBehaviour
     void CorrectPosition()
     {
         transform.position = new Vector3(1, transform.position.y, transform.position.z);
-        transform.rotation = new Quaternion(0, 0, 0, 0);
+        transform.rotation = Quaternion.identity;
     }
 
     public void CreateDust()

@@ -13,6 +13,8 @@ public class PointCameraAt : MonoBehaviour
     {
         // step is not cleared here; only a finished zoom-out zeros it.
         PointAt = _PointAt.transform;
+        // Calls still pending from the last zoom-in would cut this one short.
+        CancelInvoke();
         currentState = State.ZoomingIn;
     }
     // Use this for initialization

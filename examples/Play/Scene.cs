@@ -175,7 +175,8 @@ public class Scene
         front.AddComponent<AudioSource>().clip = C("horn", 0.5f);
         var frontCars = front.AddComponent<ForegroundCars>();
         frontCars.Cars = Sprites("truck", 2);
-        frontCars.speed = 3;
+        // ForegroundCars moves by -Direction * speed: a negative speed drives the car in from its side.
+        frontCars.speed = -3;
         frontCars.MinMax = new Vector2(-4.5f, -3.5f);
         Make("wheels", front.transform).AddComponent<Animation>().clip = new AnimationClip("wheels", 1);
         GameObject lights = Make("Lights", null, 2, 4);
@@ -252,7 +253,8 @@ public class Scene
         Sprite(boss, "boss");
         boss.AddComponent<Animation>().clip = new AnimationClip("blink", 0.2f);
         boss.AddComponent<ParticleSystem>();
-        Box(boss, 12, 4);
+        // Wide enough to reach the player from the resting column, and left within 0.5 s of falling back.
+        Box(boss, 6, 4);
         var bossScript = boss.AddComponent<BossScript>();
         bossScript.Stages = Sprites("bossStage", 3);
         bossScript.MaxHeight = 2;

@@ -34,6 +34,15 @@ public class SceneryTests : Playing
         Assert.NotEqual(truckX, Find("ForegroundCar").transform.position.x);
         Do("wait 0.5");
         Assert.NotEqual(lit, light.gameObject.activeSelf);
+        Transform truck = Find("ForegroundCar").transform;
+        for (int i = 0; i < 6; i++)
+        {
+            // Each respawn drives in from its side, whichever side the last one took.
+            Do("set ForegroundCar active false", "set ForegroundCar active true");
+            truckX = truck.position.x;
+            Do("wait 0.1");
+            Assert.Equal(-System.Math.Sign(truckX), System.Math.Sign(truck.position.x - truckX));
+        }
 
         Do("click Sky Change", "wait 0.3");
         var sky = Get<ChangeBGColor>("Sky");
