@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J1, J2, J13: the launch, a new game, the saved stickers and the daily reward.</summary>
+/// <summary>The launch, a new game, the saved stickers and the daily reward.</summary>
 public class LaunchTests : Playing
 {
     [Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J3 to J10: jumping, hiding and attacking, the score events, the boss, the clock, death,
+/// <summary>Jumping, hiding and attacking, the score events, the boss, the clock, death,
 /// continuing and going back to the menu.</summary>
 public class RunTests : Playing
 {

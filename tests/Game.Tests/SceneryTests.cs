@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>J19 and J20: sound, scenery and placement.</summary>
+/// <summary>Sound, scenery and placement.</summary>
 public class SceneryTests : Playing
 {
     [Fact]

@@ -4,7 +4,7 @@ using UnityEngine.Purchasing;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J14 to J18: credits, the costume shop, the credits store, free coins and the links.</summary>
+/// <summary>Credits, the costume shop, the credits store, free coins and the links.</summary>
 public class ShopTests : Playing
 {
     [Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>J11 and J12: gifts and the T-shirt, the end scene and the win.</summary>
+/// <summary>Gifts and the T-shirt, the end scene and the win.</summary>
 public class WinTests : Playing
 {
     public WinTests() => StartRun();
