@@ -184,10 +184,10 @@ public class GameControllerScript : MonoBehaviour {
 		Attacking = true;
 		// The third local collider is the attack hitbox. It is enabled only for the 0.3 s of the
 		// attack.
-		Player.GetComponent<PlayerScript> ().localCols [2].enabled = true;
+		Player.localCols [2].enabled = true;
 		yield return new WaitForSeconds (0.3f);
 		Attacking = false;
-		Player.GetComponent<PlayerScript> ().localCols [2].enabled = false;
+		Player.localCols [2].enabled = false;
 	}
 
 	void Move() {
@@ -412,7 +412,7 @@ public class GameControllerScript : MonoBehaviour {
 			
 			// The GameWon object is replaced by a fresh prefab instance parented to this
 			// controller.
-			Destroy (GameObject.Find("GameWon").gameObject);
+			Destroy (GameObject.Find("GameWon"));
 
 			GameObject a = Instantiate (GameWonPrefab);
 			a.name = GameWonPrefab.name;
@@ -486,11 +486,11 @@ public class GameControllerScript : MonoBehaviour {
 			}
 
 			if (GameObject.Find ("outfit(Clone)")) {
-				Destroy (GameObject.Find("outfit(Clone)").gameObject);
+				Destroy (GameObject.Find("outfit(Clone)"));
 			}
 
 			if (GameObject.Find ("start (1)")) {
-				Destroy (GameObject.Find("start (1)").gameObject);
+				Destroy (GameObject.Find("start (1)"));
 			}
 			BossFightsLeft = 3;
 			level = 1;

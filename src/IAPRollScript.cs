@@ -29,7 +29,7 @@ public class IAPRollScript : MonoBehaviour
         for (int i = 0; i < transform.childCount; i++)
         {
             Vector3 Pcos = transform.GetChild(i).GetComponent<RectTransform>().anchoredPosition;
-            transform.GetChild(i).GetComponent<RectTransform>().anchoredPosition = new Vector3((float)i*1.5f, Pcos.y, Pcos.z);
+            transform.GetChild(i).GetComponent<RectTransform>().anchoredPosition = new Vector3(i*1.5f, Pcos.y, Pcos.z);
         }
     }
 

@@ -43,7 +43,7 @@ public class LoopingTrack : MonoBehaviour {
             {
                 if(GameObject.Find("MinionGenerator"))
                 {
-                    GameObject.Find("MinionGenerator").transform.SetParent(transform.parent.GetChild(0).transform);
+                    GameObject.Find("MinionGenerator").transform.SetParent(transform.parent.GetChild(0));
                 }
                 
 

@@ -6,7 +6,7 @@ public class OknaStarter : MonoBehaviour
     {
         for (int i = 0; i < transform.childCount; i++)
         {
-            transform.GetChild(i).gameObject.transform.localPosition = new Vector3(-27.016f + i * 8.016f, -1.45f, 0);
+            transform.GetChild(i).localPosition = new Vector3(-27.016f + i * 8.016f, -1.45f, 0);
             transform.GetChild(i).gameObject.SetActive(true);
 
             transform.GetChild(i).GetComponent<OknoScript>().i = 0;
@@ -28,8 +28,7 @@ public class OknaStarter : MonoBehaviour
             if (transform.GetChild(i).gameObject.activeSelf)
                 flag = true;
         }
-        if (flag) return true;
-        return false;
+        return flag;
 
     }
 }
