@@ -51,26 +51,26 @@ public class EndCutscene : MonoBehaviour
         // Hiding the player by zero alpha also stops this from running again, because Update
         // checks the alpha.
         Player.GetComponent<SpriteRenderer>().color = new Color(0,0,0,0);
-        GameObject Ele= Instantiate(PlayerActor);
-        Ele.transform.position = new Vector3(1f,-2.38f,-2);
-        Ele.transform.SetParent(transform.GetChild(Scene));
+        GameObject actor= Instantiate(PlayerActor);
+        actor.transform.position = new Vector3(1f,-2.38f,-2);
+        actor.transform.SetParent(transform.GetChild(Scene));
         PlayerReady = true;
         
     }
 
     public void ShowLady()
     {
-        GameObject Ele = Instantiate(LadyActress);
-        Ele.transform.position = new Vector3(-0.5f,-2.84f,-5);
-        Ele.transform.SetParent(transform.GetChild(Scene));
+        GameObject actress = Instantiate(LadyActress);
+        actress.transform.position = new Vector3(-0.5f,-2.84f,-5);
+        actress.transform.SetParent(transform.GetChild(Scene));
         LadyReady = true;
     }
 
     public void ShowRobotRemains()
     {
-        GameObject Ele = Instantiate(BossRemains);
-        Ele.transform.position = new Vector3(-2f,-2.72f,0);
-        Ele.transform.SetParent(transform.GetChild(Scene));
+        GameObject remains = Instantiate(BossRemains);
+        remains.transform.position = new Vector3(-2f,-2.72f,0);
+        remains.transform.SetParent(transform.GetChild(Scene));
         BossReady=true;
     }
 

@@ -8,21 +8,21 @@ public class HiHiGenerator : MonoBehaviour
     void OnEnable()
     {
         GetComponent<AudioSource>().Play();
-        StartCoroutine(AAA());
+        StartCoroutine(SpawnHi());
     }
 
-    IEnumerator AAA()
+    IEnumerator SpawnHi()
     {
         yield return new WaitForSeconds(0.15f);
-        GameObject NewA = Instantiate(A);
-        NewA.transform.SetParent(gameObject.transform);
-        NewA.transform.localPosition = new Vector3(0f, 0f, 0f);
+        GameObject hi = Instantiate(A);
+        hi.transform.SetParent(gameObject.transform);
+        hi.transform.localPosition = new Vector3(0f, 0f, 0f);
         // Parenting only copies this spawner's world position; detaching leaves each "Hi" behind
         // if the spawner moves.
-        NewA.transform.parent = null;
-        NewA.GetComponent<TextMesh>().text = "Hi";
-        NewA.GetComponent<TextMesh>().fontSize = 8;
+        hi.transform.parent = null;
+        hi.GetComponent<TextMesh>().text = "Hi";
+        hi.GetComponent<TextMesh>().fontSize = 8;
         // Restarts itself, so one text spawns every 0.15 s until this object is deactivated.
-        StartCoroutine(AAA());
+        StartCoroutine(SpawnHi());
     }
 }

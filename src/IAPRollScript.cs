@@ -28,8 +28,8 @@ public class IAPRollScript : MonoBehaviour
         // MoveBackward.
         for (int i = 0; i < transform.childCount; i++)
         {
-            Vector3 Pcos = transform.GetChild(i).GetComponent<RectTransform>().anchoredPosition;
-            transform.GetChild(i).GetComponent<RectTransform>().anchoredPosition = new Vector3(i*1.5f, Pcos.y, Pcos.z);
+            Vector3 OldPos = transform.GetChild(i).GetComponent<RectTransform>().anchoredPosition;
+            transform.GetChild(i).GetComponent<RectTransform>().anchoredPosition = new Vector3(i*1.5f, OldPos.y, OldPos.z);
         }
     }
 

@@ -36,9 +36,9 @@ public class PlayerScript : MonoBehaviour
         }
         GetComponent<PlayerAnimator>().AktualnyCiuch = PlayerPrefs.GetInt("WybranyCiuch");
     }
-    private void OnTriggerEnter2D(Collider2D _AktualnaWinda)
+    private void OnTriggerEnter2D(Collider2D Col)
     {
-        if (_AktualnaWinda.name == "ScianaPart(Clone)" && _AktualnaWinda.IsTouching(localCols[1]))
+        if (Col.name == "ScianaPart(Clone)" && Col.IsTouching(localCols[1]))
         {
 
             gameController.GetComponent<AudioController>().PlayBurning();
@@ -49,29 +49,29 @@ public class PlayerScript : MonoBehaviour
 
         }
 
-        if (_AktualnaWinda.name == "Winda" && _AktualnaWinda.IsTouching(localCols[0]))
+        if (Col.name == "Winda" && Col.IsTouching(localCols[0]))
         {
-            AktualnaWinda = _AktualnaWinda.gameObject;//zapisuje jako aktualnaWinda
+            AktualnaWinda = Col.gameObject;//zapisuje jako aktualnaWinda
         }
-        if (!GetComponentInParent<GameControllerScript>().BossFight && GetComponentInParent<GameControllerScript>().GameActive && GetComponent<Rigidbody2D>().isKinematic && _AktualnaWinda.name == "Winda")//gdy gracz stoi na windzie nic nie musi robić
+        if (!GetComponentInParent<GameControllerScript>().BossFight && GetComponentInParent<GameControllerScript>().GameActive && GetComponent<Rigidbody2D>().isKinematic && Col.name == "Winda")//gdy gracz stoi na windzie nic nie musi robić
         {
         }
-        if (_AktualnaWinda.name.StartsWith("WindaFromAbove") && _AktualnaWinda.IsTouching(localCols[1]))
+        if (Col.name.StartsWith("WindaFromAbove") && Col.IsTouching(localCols[1]))
         {
             Die();
-            transform.SetParent(_AktualnaWinda.transform);
+            transform.SetParent(Col.transform);
             GetComponent<Rigidbody2D>().isKinematic = true;
             Time.timeScale = 1.0f;
         }
     }
-    private void OnTriggerExit2D(Collider2D _AktualnaWinda)//jak wychodzi z kontaktu z wybraną windą
+    private void OnTriggerExit2D(Collider2D Col)//jak wychodzi z kontaktu z wybraną windą
     {
         if (AktualnaWinda != null)
-            if (AktualnaWinda.GetComponent<Collider2D>() == _AktualnaWinda)
+            if (AktualnaWinda.GetComponent<Collider2D>() == Col)
             {
                 AktualnaWinda = null;
             }
-        if (_AktualnaWinda.name == "ScianaPart(Clone)")
+        if (Col.name == "ScianaPart(Clone)")
         {
             GetComponent<PlayerAnimator>().NaScianie = false;
         }
