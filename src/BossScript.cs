@@ -110,8 +110,7 @@ public class BossScript : MonoBehaviour
             // back.
             if (step >= 8)
             {
-                // The delay lets a hit from GotHit, which clears GoingBack's counterpart Attack,
-                // still win; Harm only kills if the boss is returning on its own.
+                // Harm runs 0.05 s later and kills the player if the boss is still going back.
                 Invoke("Harm", 0.05f);
                 Attack = false;
                 step = 0;
@@ -247,16 +246,16 @@ public class BossScript : MonoBehaviour
         // the y.
         transform.Translate(0, -Random.value * transform.position.y * 0.25f, 0);
 
-        GameObject ElevatorParent = gameScript.transform.GetChild(1).GetChild(0).gameObject;
+        GameObject Elevator = gameScript.transform.GetChild(1).GetChild(0).gameObject;
         transform.localPosition = new Vector3
             (
             transform.localPosition.x,
-            -ElevatorParent.transform.localPosition.y * Random.value,
+            -Elevator.transform.localPosition.y * Random.value,
             transform.localPosition.z
             );
 
         // The boss bobs opposite to the elevator's direction.
-        if (ElevatorParent.GetComponent<ElevatorScript>().Speed > 0f)
+        if (Elevator.GetComponent<ElevatorScript>().Speed > 0f)
         {
             if (Speed > 0)
             {
